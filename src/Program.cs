@@ -11,7 +11,7 @@ namespace ReadJson
         {
             //元データ
             //https://adminbndry.jp/ja/downloadpre
-            string jsonFile = @"C:\Users\dravidex\Desktop\都道府県ベクトルデータ\prefectures.geojson";
+            string jsonFile = args.Length > 0 ? args[0] : @"C:\Users\dravidex\Desktop\都道府県ベクトルデータ\prefectures.geojson";
 
             // Each line between the first and last is parsed as one complete feature, so the input
             // must keep exactly one feature per line.
@@ -40,7 +40,7 @@ namespace ReadJson
                 }
             }
 
-            string pathToCSV = @"C:\Users\dravidex\Desktop\都道府県ベクトルデータ\系番号.tsv";
+            string pathToCSV = args.Length > 1 ? args[1] : @"C:\Users\dravidex\Desktop\都道府県ベクトルデータ\系番号.tsv";
             // Sized 48 so prefecture numbers 1 to 47 index directly; slot 0 stays unused.
             var originX = new double[48];
             var originY = new double[48];
