@@ -45,9 +45,8 @@ namespace ReadJson
             var originX = new double[48];
             var originY = new double[48];
             var tsvLines = System.IO.File.ReadAllLines(pathToCSV);
-            // Row 0 is the header; this reads rows 1 to 46 only, so a prefecture missing from
-            // those rows keeps origin 0.
-            for (int i = 1; i < 47; i++)
+            // Row 0 is the header; rows 1 to 47 hold one prefecture each.
+            for (int i = 1; i < 48; i++)
             {
                 var items = tsvLines[i].Split('\t');
                 var pref = Convert.ToInt32(items[0]);
