@@ -40,11 +40,11 @@ namespace ReadJson
                 }
             }
 
-            string pathToCSV = args.Length > 1 ? args[1] : @"C:\Users\dravidex\Desktop\都道府県ベクトルデータ\系番号.tsv";
+            string pathToTSV = args.Length > 1 ? args[1] : @"C:\Users\dravidex\Desktop\都道府県ベクトルデータ\系番号.tsv";
             // Sized 48 so prefecture numbers 1 to 47 index directly; slot 0 stays unused.
             var originX = new double[48];
             var originY = new double[48];
-            var tsvLines = System.IO.File.ReadAllLines(pathToCSV);
+            var tsvLines = System.IO.File.ReadAllLines(pathToTSV);
             // Row 0 is the header; rows 1 to 47 hold one prefecture each.
             for (int i = 1; i < 48; i++)
             {
