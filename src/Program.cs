@@ -69,9 +69,9 @@ namespace ReadJson
 
                 for (int i = 0; i < value.Length; i++)
                 {
-                    dynamic jsons2 = DynamicJson.Parse(value[i].ToString());
-                    double pointX = jsons2[0];
-                    double pointY = jsons2[1];
+                    dynamic point = DynamicJson.Parse(value[i].ToString());
+                    double pointX = point[0];
+                    double pointY = point[1];
                     list.Add($"{pointX},{pointY}");
                 }
                 File.WriteAllLines($"{key}.csv", list.ToArray());
