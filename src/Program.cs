@@ -62,7 +62,7 @@ namespace ReadJson
 
                 // Only the first ring of the geometry is written.
                 object[] value = (object[])(jsons["geometry"]["coordinates"])[0];
-                string prefname = (string)jsons["properties"]["name"];
+                string prefname = jsons["properties"]["name"];
                 List<string> list = new List<string>();
                 // Origin is written Y first, then X.
                 list.Add($"{key},{prefname},{originY[key]},{originX[key]}");
